@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Microsoft.ApplicationServer.Caching;
 
@@ -35,7 +36,7 @@ namespace Cache
         {
             var servers = new[]
                               {
-                                  new DataCacheServerEndpoint("cache-host.example", 22233)
+                                  new DataCacheServerEndpoint(Environment.GetEnvironmentVariable("CACHE_HOST") ?? "cache-host.example", 22233)
                               };
             var configuration = new DataCacheFactoryConfiguration { Servers = servers };
             var factory = new DataCacheFactory(configuration);
