@@ -3,6 +3,7 @@ using System;
 using System.Linq;
 using System.Text.Json;
 using StackExchange.Redis;
+using StackExchange.Redis.KeyspaceIsolation;
 
 namespace Microsoft.ApplicationServer.Caching
 {
@@ -32,24 +33,22 @@ namespace Microsoft.ApplicationServer.Caching
 
         public DataCache GetCache(string cacheName)
         {
-            return new DataCache(_connection.GetDatabase(), cacheName);
+            return new DataCache(_connection.GetDatabase().WithKeyPrefix(cacheName + ":"));
         }
     }
 
     public class DataCache
     {
         private readonly IDatabase _database;
-        private readonly string _name;
 
-        internal DataCache(IDatabase database, string name)
+        internal DataCache(IDatabase database)
         {
             _database = database;
-            _name = name;
         }
 
         public object Get(string key)
         {
-            string value = _database.StringGet(_name + ":" + key);
+            string value = _database.StringGet(key);
             if (value == null) return null;
             var parts = value.Split('\n', 2);
             return JsonSerializer.Deserialize(parts[1], Type.GetType(parts[0]));
@@ -57,7 +56,7 @@ namespace Microsoft.ApplicationServer.Caching
 
         public void Put(string key, object value)
         {
-            _database.StringSet(_name + ":" + key, value.GetType().AssemblyQualifiedName + "\n" + JsonSerializer.Serialize(value));
+            _database.StringSet(key, value.GetType().AssemblyQualifiedName + "\n" + JsonSerializer.Serialize(value));
         }
     }
 }
